@@ -184,12 +184,11 @@ namespace GALSAREX
             foreach (ListViewItem vItem in this.listView1.Items)
             {
                 //Selectet Barcode
+                // i advances only past kept rows, since each RemoveAt shifts later entries down one.
                 if (vItem.Selected)
                     m_storedArticelList.RemoveAt(i);
-                // i advances on every row, while each RemoveAt shifts later entries down one; with
-                // several rows selected, the later removals land on a different entry or past the
-                // end.
-                i++;
+                else
+                    i++;
             }
             this.listView1.Items.Clear();
             this.fillListView();

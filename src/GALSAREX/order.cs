@@ -35,4 +35,17 @@ namespace GALSAREX
             Count = 0;
         }
     }
+
+    /// <summary>
+    /// One sold article; SoldDate is left at DateTime.MinValue unless set by the caller.
+    /// </summary>
+    public class sold
+    {
+        public string BarCode;
+        public DateTime SoldDate;
+        public sold()
+        {
+            BarCode = "";
+        }
+    }
 }
