@@ -60,10 +60,7 @@ namespace CalabashFont
 
         public void Save(IniFile ini)
         {
-            foreach (KeyValuePair<string, string> entry in Texts(this))
-            {
-                ini.WriteString(key, entry.Key, entry.Value, "UTF-8");
-            }
+            ini.WriteStrings(key, Texts(this), "UTF-8");
         }
 
         public string ToJson()
@@ -97,7 +94,6 @@ namespace CalabashFont
             foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 object value = field.GetValue(owner);
-                TypeConverter converter = TypeDescriptor.GetConverter(field.FieldType);
                 if (value == null)
                 {
                     continue;
@@ -105,8 +101,10 @@ namespace CalabashFont
                 if (IsPart(field.FieldType))
                 {
                     AddTexts(value, prefix + field.Name + ".", texts);
+                    continue;
                 }
-                else if (converter.CanConvertFrom(typeof(string)))
+                TypeConverter converter = TypeDescriptor.GetConverter(field.FieldType);
+                if (converter.CanConvertFrom(typeof(string)))
                 {
                     texts.Add(new KeyValuePair<string, string>(prefix + field.Name, converter.ConvertToInvariantString(value)));
                 }

@@ -48,14 +48,23 @@ namespace CalabashIni
 
         public void WriteString(string section, string key, string value, string encoding)
         {
+            WriteStrings(section, new[] { new KeyValuePair<string, string>(key, value) }, encoding);
+        }
+
+        /// <summary>
+        /// Writes several entries of one section, reading and writing the file once.
+        /// </summary>
+        public void WriteStrings(string section, IEnumerable<KeyValuePair<string, string>> entries, string encoding)
+        {
             List<string> lines = ReadLines(encoding);
-            int index = Find(lines, section, key);
-            if (index >= 0)
+            foreach (KeyValuePair<string, string> entry in entries)
             {
-                lines[index] = key + "=" + value;
-            }
-            else
-            {
+                int index = Find(lines, section, entry.Key);
+                if (index >= 0)
+                {
+                    lines[index] = entry.Key + "=" + entry.Value;
+                    continue;
+                }
                 int start = lines.IndexOf("[" + section + "]");
                 if (start < 0)
                 {
@@ -67,7 +76,7 @@ namespace CalabashIni
                 {
                     end++;
                 }
-                lines.Insert(end, key + "=" + value);
+                lines.Insert(end, entry.Key + "=" + entry.Value);
             }
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllLines(path, lines.ToArray(), Encoding.GetEncoding(encoding));
