@@ -112,6 +112,14 @@ namespace GALSAREX
             // An empty barcode saves nothing, but both fields are still cleared below.
             if (textBox1.Text.Length > 0)
             {
+                // A count that is no whole number saves nothing; both fields stay for correcting.
+                int count;
+                if (!Int32.TryParse(textBox2.Text, out count))
+                {
+                    MessageBox.Show("Anzahl ist keine ganze Zahl.", "Inverntur");
+                    textBox2.Focus();
+                    return;
+                }
                 //Update item
                 foreach(lager item in m_storedList)
                 {
@@ -120,7 +128,7 @@ namespace GALSAREX
                     if (item.BarCode == textBox1.Text)
                     {
                         //Stored 
-                        item.Count = Convert.ToInt32(textBox2.Text);
+                        item.Count = count;
                         found = true;
                     }
                 }
@@ -129,9 +137,7 @@ namespace GALSAREX
                 {
                     lager item = new lager();
                     item.BarCode = textBox1.Text;
-                    // Convert.ToInt32 throws on a non-numeric or empty count, and the item is then
-                    // not added.
-                    item.Count = Convert.ToInt32(textBox2.Text);
+                    item.Count = count;
                     m_storedList.Add(item);
                 }
             }

@@ -54,6 +54,7 @@ namespace GALSAREX
             rKeySub.SetValue("PlaceWidth", Convert.ToString(this.Ort.Width));
             rKeySub.SetValue("CountWidth", Convert.ToString(this.Anzahl.Width));
             rKeySub.SetValue("DescWidth", Convert.ToString(this.Desc.Width));
+            rKeySub.Close();
             base.Dispose( disposing );
         }
 
@@ -91,6 +92,7 @@ namespace GALSAREX
             this.Anzahl.Width = Convert.ToInt32(rKeySub.GetValue("CountWidth".ToString()));
             this.Desc.Text="Beschreibung";
             this.Desc.Width = Convert.ToInt32(rKeySub.GetValue("DescWidth".ToString()));
+            rKeySub.Close();
             //
             // button1
             //

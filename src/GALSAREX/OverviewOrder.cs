@@ -35,6 +35,7 @@ namespace GALSAREX
             rKeySub.SetValue("BarCodeWidth", Convert.ToString(this.BarCode.Width));
             rKeySub.SetValue("DatumWidth", Convert.ToString(this.Datum.Width));
             rKeySub.SetValue("CountWidth", Convert.ToString(this.Anzahl.Width));
+            rKeySub.Close();
             base.Dispose( disposing );
         }
 
@@ -67,6 +68,7 @@ namespace GALSAREX
             this.Anzahl.Width = Convert.ToInt32(rKeySub.GetValue("CountWidth".ToString()));
             this.Datum.Text="Datum";
             this.Datum.Width = Convert.ToInt32(rKeySub.GetValue("DatumWidth".ToString()));
+            rKeySub.Close();
             //
             // OverviewOrder
             // 
@@ -87,8 +89,7 @@ namespace GALSAREX
                 myItem = new ListViewItem();
                 myItem.SubItems.Add(item.BarCode);
                 myItem.SubItems.Add(Convert.ToString(item.Count));
-                // The date appears in the device's culture format, the same text that column 3
-                // sorts on.
+                // The date appears in the device's culture format; column 3 sorts on the time.
                 myItem.SubItems.Add(item.OrderDate.ToString());
                 this.listView1.Items.Add(myItem);
             }
@@ -131,9 +132,7 @@ namespace GALSAREX
                 //OrderDate
                 if (col == 3)
                 {
-                    // Compares the formatted text, not the DateTime; with a day-first format
-                    // "02.01." sorts before "10.12." whatever the years.
-                    return String.Compare(((order)x).OrderDate.ToString(), ((order)y).OrderDate.ToString());
+                    return DateTime.Compare(((order)x).OrderDate, ((order)y).OrderDate);
                 }
                 return 0;
             }

@@ -34,6 +34,7 @@ namespace GALSAREX
             rKeySub = rKeyBase.OpenSubKey("SOFTWARE\\GALSAREX_SOFT\\UI\\SOLD",true);
             rKeySub.SetValue("BarCodeWidth", Convert.ToString(this.BarCode.Width));
             rKeySub.SetValue("DatumWidth", Convert.ToString(this.Datum.Width));
+            rKeySub.Close();
             base.Dispose( disposing );
         }
 
@@ -62,6 +63,7 @@ namespace GALSAREX
             this.BarCode.Width = Convert.ToInt32(rKeySub.GetValue("BarCodeWidth").ToString());
             this.Datum.Text="Datum";
             this.Datum.Width = Convert.ToInt32(rKeySub.GetValue("DatumWidth".ToString()));
+            rKeySub.Close();
             //
             // OverviewSold
             // 
@@ -117,9 +119,7 @@ namespace GALSAREX
                 //SoldDate
                 if (col == 2)
                 {
-                    // Sorts the date as culture-formatted text, so the order follows that string
-                    // form rather than time.
-                    return String.Compare(((sold)x).SoldDate.ToString(), ((sold)y).SoldDate.ToString());
+                    return DateTime.Compare(((sold)x).SoldDate, ((sold)y).SoldDate);
                 }
                 return 0;
             }

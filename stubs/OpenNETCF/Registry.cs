@@ -53,5 +53,13 @@ namespace OpenNETCF.Win32
         {
             return m_key.GetValue(name);
         }
+
+        /// <summary>
+        /// Writes pending changes and releases the key.
+        /// </summary>
+        public void Close()
+        {
+            m_key.Close();
+        }
     }
 }

@@ -32,6 +32,17 @@ namespace GALSAREX.Tests
                     // An empty barcode saves nothing.
                     count.Text = "3";
                     Press(inventur, "button1");
+
+                    // Nor does a count that is no number: a message says so, and both fields stay.
+                    barcode.Text = "4001";
+                    count.Text = "acht";
+                    Open(inventur, "button1");
+                }),
+                On<Form>(message => message.Close()),
+                On<Inverntur>(inventur =>
+                {
+                    Assert.Equal("4001", Field<TextBox>(inventur, "textBox1").Text);
+                    Assert.Equal("acht", Field<TextBox>(inventur, "textBox2").Text);
                     Press(inventur, "button2");
                 }),
                 On<MainForm>(main => main.Close()));

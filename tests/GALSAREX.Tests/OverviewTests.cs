@@ -53,9 +53,9 @@ namespace GALSAREX.Tests
         }
 
         [Fact]
-        public void OrdersSortByBarcodeAndCount()
+        public void OrdersSortByBarcodeCountAndDate()
         {
-            File.WriteAllLines(DataFile("order.txt"), new[] { "B;10;2026-12-01 08:00", "A;3;2026-12-02 08:00", "C;7;2026-12-03 08:00" });
+            File.WriteAllLines(DataFile("order.txt"), new[] { "B;10;2026-01-05 08:00", "A;3;2025-12-20 08:00", "C;7;2026-02-01 08:00" });
 
             Drive(Program.Main,
                 On<MainForm>(main => Open(main, "button3")),
@@ -65,21 +65,26 @@ namespace GALSAREX.Tests
                     Assert.Equal(new[] { "3", "7", "10" }, Column(orders, 2));
                     ClickColumn(orders, 1);
                     Assert.Equal(new[] { "A", "B", "C" }, Column(orders, 1));
+                    ClickColumn(orders, 2);
+                    ClickColumn(orders, 3);
+                    Assert.Equal(new[] { "A", "B", "C" }, Column(orders, 1));
                     orders.Close();
                 }),
                 On<MainForm>(main => main.Close()));
         }
 
         [Fact]
-        public void SalesSortByBarcode()
+        public void SalesSortByBarcodeAndDate()
         {
-            File.WriteAllLines(DataFile("sold.txt"), new[] { "B;2026-12-01 08:00", "C;2026-12-02 08:00", "A;2026-12-03 08:00" });
+            File.WriteAllLines(DataFile("sold.txt"), new[] { "B;2026-01-05 08:00", "C;2026-02-01 08:00", "A;2025-12-20 08:00" });
 
             Drive(Program.Main,
                 On<MainForm>(main => Open(main, "button4")),
                 On<OverviewSold>(sales =>
                 {
                     ClickColumn(sales, 1);
+                    Assert.Equal(new[] { "A", "B", "C" }, Column(sales, 1));
+                    ClickColumn(sales, 2);
                     Assert.Equal(new[] { "A", "B", "C" }, Column(sales, 1));
                     sales.Close();
                 }),
