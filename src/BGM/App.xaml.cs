@@ -37,11 +37,12 @@ namespace BGM
                 s_mutex = new System.Threading.Mutex(true, "Calabash.BGM", out bRet);
 
                 // Only the first instance creates and owns the named mutex. A second launch while
-                // it is held goes to the else branch and ends itself.
-                if (bRet)
+                // it is held hands its arguments to the console window below, or, when that window
+                // is not found, goes to the else branch and ends itself.
+                int iPoint = FindWindow(null, Encrypt.TEXT("小葫芦BGM插件控制台"));
+                if (bRet || iPoint > 0)
                 {
                     Random random = new Random();
-                    int iPoint = FindWindow(null, Encrypt.TEXT("小葫芦BGM插件控制台"));
                     // The console window is looked up by title, and a match only counts while a
                     // process named "BGM" is running. Otherwise this instance opens its own
                     // window.

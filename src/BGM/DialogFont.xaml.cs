@@ -69,6 +69,8 @@ namespace BGM
         private WpfColor originalBackgroundColor;
         private WpfColor originalFontColor;
         private WpfColor originalOutlineColor;
+        private WpfFont.WpfFontStyle originalWpfFont;
+        private double originalFontSize;
 
         public DialogFont(string suffix, FontSetting fontSetting, IniFile ini, bool isObss = false)
         {
@@ -261,6 +263,11 @@ namespace BGM
             {
                 this.fontSetting.outlineColor = this.originalOutlineColor;
             }
+            if (this.originalWpfFont != null)
+            {
+                this.originalWpfFont.fontSize = this.originalFontSize;
+                this.fontSetting.wpfFont = this.originalWpfFont;
+            }
             this.Close();
             this.ExitSystem();
         }
@@ -279,6 +286,11 @@ namespace BGM
                 };
                 if (this.fontSetting.wpfFont != null)
                 {
+                    if (this.originalWpfFont == null)
+                    {
+                        this.originalWpfFont = this.fontSetting.wpfFont;
+                        this.originalFontSize = this.fontSetting.wpfFont.fontSize;
+                    }
                     int result = 0;
                     int.TryParse(this.SizeTextBox.Text, out result);
                     if (result > 0)
@@ -321,7 +333,7 @@ namespace BGM
                 WpfColor color = WpfColor.generateColorDialog(this.fontSetting.fontColor, this.FontColorRectangle);
                 if (color != null)
                 {
-                    this.originalFontColor = this.fontSetting.fontColor;
+                    this.originalFontColor = this.originalFontColor ?? this.fontSetting.fontColor;
                     this.fontSetting.fontColor = color;
                 }
             }
@@ -343,7 +355,7 @@ namespace BGM
                 WpfColor color = WpfColor.generateColorDialog(this.fontSetting.backgroundColor, this.BackgroundColorRectangle);
                 if (color != null)
                 {
-                    this.originalBackgroundColor = this.fontSetting.backgroundColor;
+                    this.originalBackgroundColor = this.originalBackgroundColor ?? this.fontSetting.backgroundColor;
                     this.fontSetting.backgroundColor = color;
                 }
             }
@@ -365,7 +377,7 @@ namespace BGM
                 WpfColor color = WpfColor.generateColorDialog(this.fontSetting.outlineColor, this.OuterColorRectangle);
                 if (color != null)
                 {
-                    this.originalOutlineColor = this.fontSetting.outlineColor;
+                    this.originalOutlineColor = this.originalOutlineColor ?? this.fontSetting.outlineColor;
                     this.fontSetting.outlineColor = color;
                 }
             }
@@ -398,8 +410,7 @@ namespace BGM
             this.fontSetting.scrollSpeed = this.ScrollSpeedComboBox.SelectedIndex;
             string text = this.UserScrollSpeedTextBox.Text.Trim();
             int num2 = -1;
-            int.TryParse(text, out num2);
-            if (num2 >= 0)
+            if (int.TryParse(text, out num2) && num2 >= 0)
             {
                 this.fontSetting.userScrollSpeed = num2;
             }

@@ -250,7 +250,7 @@ namespace BGM
         /// <summary>
         /// Nothing happens when pluginGuid is empty, so a launch without a third argument leaves
         /// every channel null. The render loop then skips both sends, and ChangeShareMemoryState
-        /// would meet a null desktop channel.
+        /// sends nothing.
         /// </summary>
         private void InitPluginManagement(string pluginGuid, OBSSceneInfo.OBSPluginInfo.OBSPluginType obsPluginType)
         {
@@ -415,12 +415,11 @@ namespace BGM
             BackgroundWorker backgroundWorker = new BackgroundWorker();
             backgroundWorker.DoWork += delegate (object e1, DoWorkEventArgs v1)
             {
-                try
+                // This polls every 500 ms for the life of the process. An exception ends only the
+                // pass it meets: the loop goes on after the pause.
+                while (true)
                 {
-                    // This polls every 500 ms for the life of the process. Any exception leaves
-                    // the loop for good and is swallowed, after which the overlay stops updating
-                    // until restart.
-                    while (true)
+                    try
                     {
                         string titleString = "";
                         string lyricString = "";
@@ -444,7 +443,7 @@ namespace BGM
                                      !String.IsNullOrEmpty(player.getPosition()))
                             {
                                 titleString =
-                                    String.Format(Encrypt.TEXT("%s(%s/%s)"), titleString, player.getPosition(), player.getLength());
+                                    String.Format(Encrypt.TEXT("{0}({1}/{2})"), titleString, player.getPosition(), player.getLength());
                             }
 
                             // Desktop-lyric mode blanks the text after it is composed. The poll
@@ -516,10 +515,10 @@ namespace BGM
                         }
                         Thread.Sleep(500);
                     }
-                }
-                catch (Exception)
-                {
-                    return;
+                    catch (Exception)
+                    {
+                        Thread.Sleep(500);
+                    }
                 }
             };
             backgroundWorker.RunWorkerAsync();
@@ -672,14 +671,25 @@ namespace BGM
             }
             catch (Exception ex)
             {
-                // On an error whose message mentions FIPS, the FipsAlgorithmPolicy Enabled value
-                // under HKLM is set to 0 and the check is run once more. isFixFips limits that to
+                // On an error whose message mentions FIPS, the user is asked first, since the
+                // policy holds for the whole machine; only on OK is the FipsAlgorithmPolicy Enabled
+                // value under HKLM set to 0 and the check run once more. isFixFips limits that to
                 // a single retry, and a second FIPS error shows the failure dialog. Writing under
                 // HKLM needs administrator rights, and an access failure lands in the inner catch.
                 if (ex.Message.Contains(Encrypt.TEXT("FIPS")))
                 {
                     try
                     {
+                        if (!isFixFips)
+                        {
+                            DialogQuestion question = new DialogQuestion().DialogTitle(Encrypt.TEXT("FIPS"))
+                                .Question(Encrypt.TEXT("系统启用了FIPS加密策略, 无法读取歌词。是否关闭本机的FIPS策略并重试?"));
+                            question.ShowDialog();
+                            if (question.returnValue != DialogQuestion.DialogReturn.OK)
+                            {
+                                return;
+                            }
+                        }
                         RegistryKey lm = Registry.LocalMachine;
                         lm.OpenSubKey(Encrypt.TEXT("System"), true).CreateSubKey(Encrypt.TEXT("CurrentControlSet\\Control\\Lsa\\FipsAlgorithmPolicy")).SetValue(Encrypt.TEXT("Enabled"), 0);
 
@@ -743,6 +753,7 @@ namespace BGM
 
                 byte[] buf = new byte[1024];
                 shareMemory.Read(ref buf, 0, 1024);
+                shareMemory.Close();
 
                 string receiveMessage = Encoding.Default.GetString(buf);
                 // The buffer is decoded with the system ANSI code page and cut at the first NUL.
@@ -1044,14 +1055,18 @@ namespace BGM
         }
         private void CheckUpdateTextBlock_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            // The link stays disabled until an update dialog closes. On the silent and error paths
-            // it is never re-enabled.
+            // The link stays disabled while the check runs and, when it opens an update dialog,
+            // until that dialog closes.
             CheckUpdateTextBlock.IsEnabled = false;
 
             BackgroundWorker updateWorkert = new BackgroundWorker();
             updateWorkert.DoWork += delegate (object e1, DoWorkEventArgs v1)
             {
                 UpdateNew(true);
+            };
+            updateWorkert.RunWorkerCompleted += delegate (object e1, RunWorkerCompletedEventArgs v1)
+            {
+                CheckUpdateTextBlock.IsEnabled = !isUpdateTipOpend;
             };
             updateWorkert.RunWorkerAsync();
         }
@@ -1767,10 +1782,13 @@ namespace BGM
             // every toggle goes through here exactly once.
             desktopLyricModeState = (desktopLyricModeState + 1) % 2;
 
-            // This dereferences desktopLyricShareMemory without a null check. It is created only
-            // by InitPluginManagement when a plugin guid was given, and GenerateDesktopShareMemory
-            // returns null when Init reports a negative result.
-            desktopLyricShareMemory.SendIntContent(desktopLyricModeState, true);
+            // desktopLyricShareMemory is created only by InitPluginManagement when a plugin guid
+            // was given, and GenerateDesktopShareMemory returns null when Init reports a negative
+            // result; without it the state is kept but not sent.
+            if (desktopLyricShareMemory != null)
+            {
+                desktopLyricShareMemory.SendIntContent(desktopLyricModeState, true);
+            }
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace BGM
 
         public static string FormatProcess(int second, double process) {
             int sec = second;
-            int millis = (int)(sec * process / 100);
+            int millis = (int)(sec * process / 100 * 1000);
             return FormatMillisSecond(millis);
         }
 
