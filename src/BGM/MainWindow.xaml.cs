@@ -161,8 +161,10 @@ namespace BGM
                 if (args.Count() > 1 && args[1] != null && !String.IsNullOrEmpty(args[1].ToString()))
                 {
                     // sceneGuid must be set before InitPluginManagement, which names every channel
-                    // from it.
+                    // from it. The fonts are kept per scene, so they are read again for this one.
                     sceneGuid = args[1].ToString();
+                    mainSetting.LoadTitleFontFromIni();
+                    mainSetting.LoadLyricFontFromIni();
                 }
 
                 string pluginGuid = "";
