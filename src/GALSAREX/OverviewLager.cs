@@ -87,11 +87,11 @@ namespace GALSAREX
             this.BarCode.Text="BarCode";
             this.BarCode.Width = Convert.ToInt32(rKeySub.GetValue("BarCodeWidth").ToString());
 			this.Ort.Text="Ort";
-            this.Ort.Width = Convert.ToInt32(rKeySub.GetValue("PlaceWidth".ToString()));
+            this.Ort.Width = Convert.ToInt32(rKeySub.GetValue("PlaceWidth"));
 			this.Anzahl.Text="Anzahl";
-            this.Anzahl.Width = Convert.ToInt32(rKeySub.GetValue("CountWidth".ToString()));
+            this.Anzahl.Width = Convert.ToInt32(rKeySub.GetValue("CountWidth"));
             this.Desc.Text="Beschreibung";
-            this.Desc.Width = Convert.ToInt32(rKeySub.GetValue("DescWidth".ToString()));
+            this.Desc.Width = Convert.ToInt32(rKeySub.GetValue("DescWidth"));
             rKeySub.Close();
             //
             // button1

@@ -65,9 +65,9 @@ namespace GALSAREX
             this.BarCode.Text="BarCode";
             this.BarCode.Width = Convert.ToInt32(rKeySub.GetValue("BarCodeWidth").ToString());
 			this.Anzahl.Text="Anzahl";
-            this.Anzahl.Width = Convert.ToInt32(rKeySub.GetValue("CountWidth".ToString()));
+            this.Anzahl.Width = Convert.ToInt32(rKeySub.GetValue("CountWidth"));
             this.Datum.Text="Datum";
-            this.Datum.Width = Convert.ToInt32(rKeySub.GetValue("DatumWidth".ToString()));
+            this.Datum.Width = Convert.ToInt32(rKeySub.GetValue("DatumWidth"));
             rKeySub.Close();
             //
             // OverviewOrder

@@ -62,7 +62,7 @@ namespace GALSAREX
             this.BarCode.Text="BarCode";
             this.BarCode.Width = Convert.ToInt32(rKeySub.GetValue("BarCodeWidth").ToString());
             this.Datum.Text="Datum";
-            this.Datum.Width = Convert.ToInt32(rKeySub.GetValue("DatumWidth".ToString()));
+            this.Datum.Width = Convert.ToInt32(rKeySub.GetValue("DatumWidth"));
             rKeySub.Close();
             //
             // OverviewSold
