@@ -65,9 +65,9 @@ namespace BGM
                             byte[] bytes = System.Text.Encoding.Default.GetBytes(strMsg + Encrypt.TEXT("\0"));
                             shareMemory.Write(bytes, 0, bytes.Length);
 
-                            // Message 1040 tells the console that the arguments are waiting in
+                            // WM_REG_PLUGIN tells the console that the arguments are waiting in
                             // shared memory.
-                            SendMessage((int)iPoint, 1040, 0, iShareName);
+                            SendMessage(iPoint, Setting.Msg.WM_REG_PLUGIN, 0, iShareName);
                         }
                         App.Current.Shutdown();
                         Environment.Exit(0);

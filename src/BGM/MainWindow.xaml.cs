@@ -32,8 +32,7 @@ namespace BGM
     public partial class MainWindow : Window
     {
         /// <summary>
-        /// This is the byte size of each text channel. The desktop-lyric channel passes 2048
-        /// directly, so change both together.
+        /// This is the byte size of each text channel and of the desktop-lyric channel.
         /// </summary>
         public const int SHAREMEMORY_LENGTH = 2048;
         public static Setting mainSetting;
@@ -45,7 +44,7 @@ namespace BGM
         private int obsPid = 0;
         public string sceneGuid;
 
-        private int obsVersion = 1;
+        private BGMConfig.ObsVersion obsVersion = BGMConfig.ObsVersion.obs;
         private bool isUpdateTipOpend;
 
         public enum FontStyleModel
@@ -184,7 +183,7 @@ namespace BGM
 
                 if (args.Length > 4 && args[4] != null && !String.IsNullOrEmpty(args[4]) && args[4].Equals("2"))
                 {
-                    obsVersion = 2;
+                    obsVersion = BGMConfig.ObsVersion.obss;
 
                 }
 
@@ -224,18 +223,18 @@ namespace BGM
         private void CheckToSever()
         {
             // The check type is picked from the edition flag and the OBS version. Any obsVersion
-            // other than 2 falls to the XSplit types.
+            // other than obss falls to the XSplit types.
             Check2.Type type;
 
-            if (InfoConfig.isZenneVik && obsVersion == 2)
+            if (InfoConfig.isZenneVik && obsVersion == BGMConfig.ObsVersion.obss)
             {
                 type = Check2.Type.BGM旗舰版OBSStudio版;
             }
-            else if (InfoConfig.isZenneVik && obsVersion == 1)
+            else if (InfoConfig.isZenneVik && obsVersion == BGMConfig.ObsVersion.obs)
             {
                 type = Check2.Type.BGM旗舰版XSplit版;
             }
-            else if (!InfoConfig.isZenneVik && obsVersion == 2)
+            else if (!InfoConfig.isZenneVik && obsVersion == BGMConfig.ObsVersion.obss)
             {
                 type = Check2.Type.BGM跨平台版OBSStudio版;
             }
@@ -352,10 +351,9 @@ namespace BGM
         private ShareMemory GenerateDesktopShareMemory()
         {
             ShareMemory shareMemory = new ShareMemory();
-            // The desktop channel uses a fixed base name plus sceneGuid and a hard-coded 2048
-            // bytes, which equals SHAREMEMORY_LENGTH. A negative Init result means failure, so the
-            // half-opened memory is closed and null is returned.
-            int isSuccess = shareMemory.Init(Encrypt.TEXT("CalabashBGMLyricCapture"), 2048, sceneGuid);
+            // The desktop channel uses a fixed base name plus sceneGuid. A negative Init result
+            // means failure, so the half-opened memory is closed and null is returned.
+            int isSuccess = shareMemory.Init(Encrypt.TEXT("CalabashBGMLyricCapture"), SHAREMEMORY_LENGTH, sceneGuid);
             if (isSuccess >= 0)
             {
                 return shareMemory;
@@ -741,10 +739,10 @@ namespace BGM
 
         protected virtual IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
-            // Message 1040 carries a scene handoff. lParam names a 1024-byte shared block, "BGM"
+            // WM_REG_PLUGIN carries a scene handoff. lParam names a 1024-byte shared block, "BGM"
             // plus the number, which holds "sceneGuid,pluginGuid,pluginType" ending in a NUL byte.
             // Anything without exactly three comma-separated parts is dropped.
-            if (msg == 1040)
+            if (msg == Setting.Msg.WM_REG_PLUGIN)
             {
                 Show();
                 this.Topmost = true;
@@ -854,11 +852,11 @@ namespace BGM
 
 
 
-                // handled is set only for message 1040. Message 1041 still returns zero but lets
-                // WPF process the message as well.
+                // handled is set only for WM_REG_PLUGIN. WM_SHOW_NORMAL still returns zero but
+                // lets WPF process the message as well.
                 handled = true;
             }
-            else if (msg == 1041)
+            else if (msg == Setting.Msg.WM_SHOW_NORMAL)
             {
                 Show();
                 Activate();

@@ -128,9 +128,9 @@ namespace BGM
         public void LoadTranslateModeFromIni()
         {
             if (ini == null) { ResetIni(); }
-            // The default 2 is Newline, matching the field initializer. A stored integer outside 0
+            // The default is Newline, matching the field initializer. A stored integer outside 0
             // to 2 is cast without a check.
-            translateMode = (TranslateMode)ini.ReadInteger(Encrypt.TEXT("mode"), Encrypt.TEXT("translate"), 2, "UTF-8");
+            translateMode = (TranslateMode)ini.ReadInteger(Encrypt.TEXT("mode"), Encrypt.TEXT("translate"), (int)TranslateMode.Newline, "UTF-8");
         }
 
         public void SetTranslateMode2Ini()
@@ -142,8 +142,8 @@ namespace BGM
         public void LoadPlayProgressFromIni()
         {
             if (ini == null) { ResetIni(); }
-            // The default 1 is Show, matching the field initializer.
-            playProgress = (PlayProgress)ini.ReadInteger(Encrypt.TEXT("mode"), Encrypt.TEXT("playProgress"), 1, "UTF-8");
+            // The default is Show, matching the field initializer.
+            playProgress = (PlayProgress)ini.ReadInteger(Encrypt.TEXT("mode"), Encrypt.TEXT("playProgress"), (int)PlayProgress.Show, "UTF-8");
         }
 
         public void SetPlayProgressMode2Ini()
