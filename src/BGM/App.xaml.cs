@@ -54,7 +54,7 @@ namespace BGM
                         // args nothing is sent, but this instance still exits.
                         if (e.Args.Count() >= 4)
                         {
-                            strMsg = string.Format("{0},{1},{2}", e.Args[1].ToString(), e.Args[2].ToString(), e.Args[3].ToString());
+                            strMsg = string.Format("{0},{1},{2}", e.Args[1], e.Args[2], e.Args[3]);
                             ShareMemory shareMemory = new ShareMemory();
                             // The section name ends in a random number, which is also passed as
                             // lParam. The receiver rebuilds "BGM" plus that number to open the

@@ -408,9 +408,8 @@ namespace BGM
             this.fontSetting.vertical = this.VerticalCheckBox.IsChecked.Value;
             this.fontSetting.underline = this.UnderlineCheckBox.IsChecked.Value;
             this.fontSetting.scrollSpeed = this.ScrollSpeedComboBox.SelectedIndex;
-            string text = this.UserScrollSpeedTextBox.Text.Trim();
             int num2 = -1;
-            if (int.TryParse(text, out num2) && num2 >= 0)
+            if (int.TryParse(this.UserScrollSpeedTextBox.Text.Trim(), out num2) && num2 >= 0)
             {
                 this.fontSetting.userScrollSpeed = num2;
             }

@@ -148,35 +148,35 @@ namespace BGM
                 // OBS version ("2" for Studio) and window action (1 normal, 2 minimized). A
                 // non-numeric pid or type throws, which the catch below reports as an
                 // initialisation error.
-                if (args.Count() > 0 && args[0] != null && !String.IsNullOrEmpty(args[0].ToString()))
+                if (args.Count() > 0 && args[0] != null && !String.IsNullOrEmpty(args[0]))
                 {
-                    obsPid = int.Parse(args[0].ToString());
+                    obsPid = int.Parse(args[0]);
                     // The monitor starts before the other arguments are read and keeps this
                     // process tied to the OBS process.
                     startObsMonitorThread();
                 }
 
 
-                if (args.Count() > 1 && args[1] != null && !String.IsNullOrEmpty(args[1].ToString()))
+                if (args.Count() > 1 && args[1] != null && !String.IsNullOrEmpty(args[1]))
                 {
                     // sceneGuid must be set before InitPluginManagement, which names every channel
                     // from it. The fonts are kept per scene, so they are read again for this one.
-                    sceneGuid = args[1].ToString();
+                    sceneGuid = args[1];
                     mainSetting.LoadTitleFontFromIni();
                     mainSetting.LoadLyricFontFromIni();
                 }
 
                 string pluginGuid = "";
-                if (args.Count() > 2 && args[2] != null && !String.IsNullOrEmpty(args[2].ToString()))
+                if (args.Count() > 2 && args[2] != null && !String.IsNullOrEmpty(args[2]))
                 {
-                    pluginGuid = args[2].ToString();
+                    pluginGuid = args[2];
                 }
 
                 OBSSceneInfo.OBSPluginInfo.OBSPluginType obsPluginType = OBSSceneInfo.OBSPluginInfo.OBSPluginType.BGM歌词;
 
-                if (args.Count() > 3 && args[3] != null && !String.IsNullOrEmpty(args[3].ToString()))
+                if (args.Count() > 3 && args[3] != null && !String.IsNullOrEmpty(args[3]))
                 {
-                    obsPluginType = (OBSSceneInfo.OBSPluginInfo.OBSPluginType)int.Parse(args[3].ToString());
+                    obsPluginType = (OBSSceneInfo.OBSPluginInfo.OBSPluginType)int.Parse(args[3]);
                 }
 
                 InitPluginManagement(pluginGuid, obsPluginType);
@@ -187,9 +187,9 @@ namespace BGM
 
                 }
 
-                if (args.Count() > 5 && args[5] != null && !String.IsNullOrEmpty(args[5].ToString()))
+                if (args.Count() > 5 && args[5] != null && !String.IsNullOrEmpty(args[5]))
                 {
-                    int actionType = int.Parse(args[5].ToString());
+                    int actionType = int.Parse(args[5]);
 
                     if (actionType == 1)
                     {
@@ -770,7 +770,7 @@ namespace BGM
                 }
 
                 string sceneGuid = resultArray[0];
-                Log.Write("收到的sceneGuid为:" + sceneGuid.ToString(), Log.LogType.DEBUG);
+                Log.Write("收到的sceneGuid为:" + sceneGuid, Log.LogType.DEBUG);
 
                 string pluginGuid = resultArray[1];
                 string pluginTypeString = resultArray[2];
@@ -1183,7 +1183,6 @@ namespace BGM
                             // wrapped in quotes as one argument.
                             String value = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(
                                 Encrypt.TEXT("http\\shell\\open\\command\\")).GetValue("").ToString();
-                            var url = downloadUrl;
                             var defaultBrowserPath = value.Substring(0, value.ToLower().IndexOf(Encrypt.TEXT(".exe")) + 4);
 
                             if (value.StartsWith(Encrypt.TEXT("\"")))
@@ -1192,7 +1191,7 @@ namespace BGM
                                     value.ToLower().IndexOf(Encrypt.TEXT(".exe")) + 5);
                             }
 
-                            System.Diagnostics.Process.Start(defaultBrowserPath, "\"" + url.Replace("\"", "") + "\"");
+                            System.Diagnostics.Process.Start(defaultBrowserPath, "\"" + downloadUrl.Replace("\"", "") + "\"");
                         }
                         else if (dialogUpdate.ReturnValue == DialogUpdate.DialogReturn.Exit)
                         {
@@ -1695,7 +1694,7 @@ namespace BGM
                 // dropped so a bad report cannot stop the sender.
                 if (e.stringData.IndexOf(Encrypt.TEXT("{")) >= 0)
                 {
-                    ParseSongInfo((string)e.stringData);
+                    ParseSongInfo(e.stringData);
                 }
             }
             catch (Exception ex)

@@ -21,8 +21,7 @@ namespace BGM
         }
 
         public static string FormatProcess(int second, double process) {
-            int sec = second;
-            int millis = (int)(sec * process / 100 * 1000);
+            int millis = (int)(second * process / 100 * 1000);
             return FormatMillisSecond(millis);
         }
 
