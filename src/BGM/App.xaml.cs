@@ -39,14 +39,14 @@ namespace BGM
                 // Only the first instance creates and owns the named mutex. A second launch while
                 // it is held hands its arguments to the console window below, or, when that window
                 // is not found, goes to the else branch and ends itself.
-                int iPoint = FindWindow(null, Encrypt.TEXT("小葫芦BGM插件控制台"));
-                if (bRet || iPoint > 0)
+                int consoleWindow = FindWindow(null, Encrypt.TEXT("小葫芦BGM插件控制台"));
+                if (bRet || consoleWindow > 0)
                 {
                     Random random = new Random();
                     // The console window is looked up by title, and a match only counts while a
                     // process named "BGM" is running. Otherwise this instance opens its own
                     // window.
-                    if (iPoint > 0 && SysCtrl.IsProcessRunning("BGM"))
+                    if (consoleWindow > 0 && SysCtrl.IsProcessRunning("BGM"))
                     {
                         string strMsg = "";
                         int iShareName = random.Next(int.MaxValue);
@@ -67,7 +67,7 @@ namespace BGM
 
                             // WM_REG_PLUGIN tells the console that the arguments are waiting in
                             // shared memory.
-                            SendMessage(iPoint, Setting.Msg.WM_REG_PLUGIN, 0, iShareName);
+                            SendMessage(consoleWindow, Setting.Msg.WM_REG_PLUGIN, 0, iShareName);
                         }
                         App.Current.Shutdown();
                         Environment.Exit(0);

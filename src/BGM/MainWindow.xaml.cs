@@ -528,14 +528,14 @@ namespace BGM
         {
             // A zero handle means no supported player window, and the out parameters are left
             // unchanged.
-            IntPtr handler = player.findHander();
-            if (handler == IntPtr.Zero)
+            IntPtr handle = player.findHander();
+            if (handle == IntPtr.Zero)
             {
                 return;
             }
 
             int dwProcId = 0;
-            GetWindowThreadProcessId(handler, out dwProcId);
+            GetWindowThreadProcessId(handle, out dwProcId);
 
             string playerName = player.getMusicType();
             string title = player.findTitle();
@@ -573,13 +573,13 @@ namespace BGM
                 // GetFormatTime return an empty string.
                 double max = -1;
                 double now = -1;
-                string t = "";
-                string lyric_now = bgm.GetLyricNow(ref t, ref max, ref now);
+                string translation = "";
+                string lyric_now = bgm.GetLyricNow(ref translation, ref max, ref now);
 
                 // When no reader exists yet, only the bare title is reported.
                 titleString = title + GetFormatTime(max, now);
                 lyricString = lyric_now;
-                transString = t;
+                transString = translation;
 
                 return;
             }
@@ -607,13 +607,13 @@ namespace BGM
 
             // The cast applies before the division, so fractional seconds are dropped: 83.5 s
             // becomes 83, which is 1 minute 23 seconds.
-            int minute = (int)max / 60;
-            int second = (int)max % 60;
+            int maxMinute = (int)max / 60;
+            int maxSecond = (int)max % 60;
 
-            int minute1 = (int)now / 60;
-            int second1 = (int)now % 60;
+            int nowMinute = (int)now / 60;
+            int nowSecond = (int)now % 60;
 
-            return String.Format(Encrypt.TEXT("({0:00}:{1:00}/{2:00}:{3:00})"), minute1, second1, minute, second);
+            return String.Format(Encrypt.TEXT("({0:00}:{1:00}/{2:00}:{3:00})"), nowMinute, nowSecond, maxMinute, maxSecond);
 
         }
 
@@ -997,7 +997,7 @@ namespace BGM
             // The JSON snapshots are compared after the dialog. Any manual change resets the
             // preset combo to "请选择样式" because the fonts no longer match a preset. The new setting
             // is pushed to the overlay whether it changed or not.
-            string md5Before = mainSetting.titleFontSetting.ToJson();
+            string jsonBefore = mainSetting.titleFontSetting.ToJson();
 
             DialogFont dialogFont = new DialogFont(Encrypt.TEXT("title"), mainSetting.titleFontSetting, mainSetting.ini);
             dialogFont.Title = Encrypt.TEXT("字体设置-歌名");
@@ -1009,9 +1009,9 @@ namespace BGM
                 titleSettingShareMemory.SendTextSetting(new ShareTextSettingModel(mainSetting.titleFontSetting), true);
             }
 
-            string md5After = mainSetting.titleFontSetting.ToJson();
+            string jsonAfter = mainSetting.titleFontSetting.ToJson();
 
-            if (md5Before != md5After)
+            if (jsonBefore != jsonAfter)
             {
                 FontStyleComboBox.SelectedIndex = 0;
             }
@@ -1019,7 +1019,7 @@ namespace BGM
 
         private void SetLyricFontButton_Click(object sender, RoutedEventArgs e)
         {
-            string md5Before = mainSetting.lyricFontSetting.ToJson();
+            string jsonBefore = mainSetting.lyricFontSetting.ToJson();
 
             DialogFont dialogFont = new DialogFont(Encrypt.TEXT("lyric"), mainSetting.lyricFontSetting, mainSetting.ini);
             dialogFont.Title = Encrypt.TEXT("字体设置-歌词");
@@ -1031,9 +1031,9 @@ namespace BGM
                 lyricSettingShareMemory.SendTextSetting(new ShareTextSettingModel(mainSetting.lyricFontSetting), true);
             }
 
-            string md5After = mainSetting.lyricFontSetting.ToJson();
+            string jsonAfter = mainSetting.lyricFontSetting.ToJson();
 
-            if (md5Before != md5After)
+            if (jsonBefore != jsonAfter)
             {
                 FontStyleComboBox.SelectedIndex = 0;
             }
