@@ -249,7 +249,7 @@ namespace BGM
             }
         }
 
-        private void x_Click(object sender, RoutedEventArgs e)
+        private void CancelButton_Click(object sender, RoutedEventArgs e)
         {
             if (this.originalFontColor != null)
             {
@@ -311,8 +311,8 @@ namespace BGM
                 }
                 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    WpfFont.Win32FontStyle style2 = WpfFont.GetWin32Font(dialog);
-                    this.fontSetting.wpfFont = WpfFont.Convert2WpfFont(style2);
+                    WpfFont.Win32FontStyle chosenFont = WpfFont.GetWin32Font(dialog);
+                    this.fontSetting.wpfFont = WpfFont.Convert2WpfFont(chosenFont);
                     WpfFont.setTextBlockFont(this.FontPreviewTextBlock, this.fontSetting.wpfFont);
                     if (this.fontSetting.wpfFont.fontSize > 0.0)
                     {
@@ -408,10 +408,10 @@ namespace BGM
             this.fontSetting.vertical = this.VerticalCheckBox.IsChecked.Value;
             this.fontSetting.underline = this.UnderlineCheckBox.IsChecked.Value;
             this.fontSetting.scrollSpeed = this.ScrollSpeedComboBox.SelectedIndex;
-            int num2 = -1;
-            if (int.TryParse(this.UserScrollSpeedTextBox.Text.Trim(), out num2) && num2 >= 0)
+            int userScrollSpeed = -1;
+            if (int.TryParse(this.UserScrollSpeedTextBox.Text.Trim(), out userScrollSpeed) && userScrollSpeed >= 0)
             {
-                this.fontSetting.userScrollSpeed = num2;
+                this.fontSetting.userScrollSpeed = userScrollSpeed;
             }
             this.fontSetting.isRandomColor = this.RandomColorCheckBox.IsChecked.Value;
             this.fontSetting.randomColorStyle = this.RandomColorComboBox.SelectedIndex;
@@ -422,17 +422,17 @@ namespace BGM
             this.fontSetting.outlineSize = (int)this.OutlineSizeSlider.Value;
             this.fontSetting.outlineOpacity = (int)this.OutlineOpacitySlider.Value;
             this.fontSetting.useTextExtents = this.UseTextExtentsCheckBox.IsChecked.Value;
-            int num3 = -1;
-            int num4 = -1;
-            int.TryParse(this.ExtendSizeWidthTextBox.Text.Trim(), out num3);
-            int.TryParse(this.ExtendSizeHeightTextBox.Text.Trim(), out num4);
-            if (num3 > 0)
+            int extendWidth = -1;
+            int extendHeight = -1;
+            int.TryParse(this.ExtendSizeWidthTextBox.Text.Trim(), out extendWidth);
+            int.TryParse(this.ExtendSizeHeightTextBox.Text.Trim(), out extendHeight);
+            if (extendWidth > 0)
             {
-                this.fontSetting.extendWidth = num3;
+                this.fontSetting.extendWidth = extendWidth;
             }
-            if (num4 > 0)
+            if (extendHeight > 0)
             {
-                this.fontSetting.extendHeight = num4;
+                this.fontSetting.extendHeight = extendHeight;
             }
             this.fontSetting.wrap = this.WrapCheckBox.IsChecked.Value;
             this.fontSetting.scrollMode = this.ScrollModeCheckBox.IsChecked.Value;
@@ -517,7 +517,7 @@ namespace BGM
             this.AlignTextBox.Visibility = (this.WrapCheckBox.IsChecked.Value ? Visibility.Visible : Visibility.Hidden);
         }
 
-        private void textBox1_Pasting(object sender, DataObjectPastingEventArgs e)
+        private void NumberTextBox_Pasting(object sender, DataObjectPastingEventArgs e)
         {
             if (e.DataObject.GetDataPresent(typeof(string)))
             {
@@ -535,7 +535,7 @@ namespace BGM
             }
         }
 
-        private void textBox1_PreviewKeyDown(object sender, KeyEventArgs e)
+        private void NumberTextBox_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Space)
             {
@@ -544,7 +544,7 @@ namespace BGM
             }
         }
 
-        private void textBox1_PreviewTextInput(object sender, TextCompositionEventArgs e)
+        private void NumberTextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             if (!isNumberic(e.Text))
             {
@@ -596,7 +596,7 @@ namespace BGM
 
                 case 2:
                     this.CloseButton = (System.Windows.Controls.Button)target;
-                    this.CloseButton.Click += new RoutedEventHandler(this.x_Click);
+                    this.CloseButton.Click += new RoutedEventHandler(this.CancelButton_Click);
                     return;
 
                 case 3:
@@ -638,7 +638,7 @@ namespace BGM
                 case 11:
                     this.SizeTextBox = (System.Windows.Controls.TextBox)target;
                     this.SizeTextBox.LostFocus += new RoutedEventHandler(this.SizeTextBox_LostFocus);
-                    this.SizeTextBox.PreviewTextInput += new TextCompositionEventHandler(this.textBox1_PreviewTextInput);
+                    this.SizeTextBox.PreviewTextInput += new TextCompositionEventHandler(this.NumberTextBox_PreviewTextInput);
                     return;
 
                 case 12:
@@ -672,7 +672,7 @@ namespace BGM
 
                 case 0x13:
                     this.UserScrollSpeedTextBox = (System.Windows.Controls.TextBox)target;
-                    this.UserScrollSpeedTextBox.PreviewTextInput += new TextCompositionEventHandler(this.textBox1_PreviewTextInput);
+                    this.UserScrollSpeedTextBox.PreviewTextInput += new TextCompositionEventHandler(this.NumberTextBox_PreviewTextInput);
                     return;
 
                 case 20:
@@ -740,16 +740,16 @@ namespace BGM
 
                 case 0x22:
                     this.ExtendSizeWidthTextBox = (System.Windows.Controls.TextBox)target;
-                    this.ExtendSizeWidthTextBox.AddHandler(DataObject.PastingEvent, new DataObjectPastingEventHandler(this.textBox1_Pasting));
-                    this.ExtendSizeWidthTextBox.PreviewKeyDown += new KeyEventHandler(this.textBox1_PreviewKeyDown);
-                    this.ExtendSizeWidthTextBox.PreviewTextInput += new TextCompositionEventHandler(this.textBox1_PreviewTextInput);
+                    this.ExtendSizeWidthTextBox.AddHandler(DataObject.PastingEvent, new DataObjectPastingEventHandler(this.NumberTextBox_Pasting));
+                    this.ExtendSizeWidthTextBox.PreviewKeyDown += new KeyEventHandler(this.NumberTextBox_PreviewKeyDown);
+                    this.ExtendSizeWidthTextBox.PreviewTextInput += new TextCompositionEventHandler(this.NumberTextBox_PreviewTextInput);
                     return;
 
                 case 0x23:
                     this.ExtendSizeHeightTextBox = (System.Windows.Controls.TextBox)target;
-                    this.ExtendSizeHeightTextBox.AddHandler(DataObject.PastingEvent, new DataObjectPastingEventHandler(this.textBox1_Pasting));
-                    this.ExtendSizeHeightTextBox.PreviewKeyDown += new KeyEventHandler(this.textBox1_PreviewKeyDown);
-                    this.ExtendSizeHeightTextBox.PreviewTextInput += new TextCompositionEventHandler(this.textBox1_PreviewTextInput);
+                    this.ExtendSizeHeightTextBox.AddHandler(DataObject.PastingEvent, new DataObjectPastingEventHandler(this.NumberTextBox_Pasting));
+                    this.ExtendSizeHeightTextBox.PreviewKeyDown += new KeyEventHandler(this.NumberTextBox_PreviewKeyDown);
+                    this.ExtendSizeHeightTextBox.PreviewTextInput += new TextCompositionEventHandler(this.NumberTextBox_PreviewTextInput);
                     return;
 
                 case 0x24:
@@ -781,7 +781,7 @@ namespace BGM
 
                 case 0x2a:
                     this.CancelButton = (System.Windows.Controls.Button)target;
-                    this.CancelButton.Click += new RoutedEventHandler(this.x_Click);
+                    this.CancelButton.Click += new RoutedEventHandler(this.CancelButton_Click);
                     return;
             }
             this._contentLoaded = true;
