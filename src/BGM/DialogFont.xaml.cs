@@ -657,20 +657,20 @@ namespace BGM
                     this.RandomColorComboBox = (System.Windows.Controls.ComboBox)target;
                     return;
 
-                case 0x10:
+                case 16:
                     this.RandomFrequenceComboBox = (System.Windows.Controls.ComboBox)target;
                     return;
 
-                case 0x11:
+                case 17:
                     this.ScrollSpeedComboBox = (System.Windows.Controls.ComboBox)target;
                     this.ScrollSpeedComboBox.SelectionChanged += new SelectionChangedEventHandler(this.ScrollSpeedComboBox_SelectionChanged);
                     return;
 
-                case 0x12:
+                case 18:
                     this.UserScrollSpeedWrapPanel = (System.Windows.Controls.WrapPanel)target;
                     return;
 
-                case 0x13:
+                case 19:
                     this.UserScrollSpeedTextBox = (System.Windows.Controls.TextBox)target;
                     this.UserScrollSpeedTextBox.PreviewTextInput += new TextCompositionEventHandler(this.NumberTextBox_PreviewTextInput);
                     return;
@@ -679,45 +679,45 @@ namespace BGM
                     this.BackgroundCheckBox = (System.Windows.Controls.CheckBox)target;
                     return;
 
-                case 0x15:
+                case 21:
                     this.BackgroundColorRectangle = (System.Windows.Shapes.Rectangle)target;
                     this.BackgroundColorRectangle.MouseDown += new MouseButtonEventHandler(this.BackgroundColorRectangle_MouseDown);
                     return;
 
-                case 0x16:
+                case 22:
                     this.BackgroundColorButton = (System.Windows.Controls.Button)target;
                     this.BackgroundColorButton.Click += new RoutedEventHandler(this.BackgroundColorButton_Click);
                     return;
 
-                case 0x17:
+                case 23:
                     this.BackgroundOpacitySlider = (System.Windows.Controls.Slider)target;
                     this.BackgroundOpacitySlider.ValueChanged += new RoutedPropertyChangedEventHandler<double>(this.BackgroundOpacitySlider_ValueChanged);
                     return;
 
-                case 0x18:
+                case 24:
                     this.BackgroundOpacityTextBlock = (System.Windows.Controls.TextBlock)target;
                     return;
 
-                case 0x19:
+                case 25:
                     this.OuterCheckBox = (System.Windows.Controls.CheckBox)target;
                     return;
 
-                case 0x1a:
+                case 26:
                     this.OuterColorRectangle = (System.Windows.Shapes.Rectangle)target;
                     this.OuterColorRectangle.MouseDown += new MouseButtonEventHandler(this.OuterColorRectangle_MouseDown);
                     return;
 
-                case 0x1b:
+                case 27:
                     this.OuterColorButton = (System.Windows.Controls.Button)target;
                     this.OuterColorButton.Click += new RoutedEventHandler(this.OuterColorButton_Click);
                     return;
 
-                case 0x1c:
+                case 28:
                     this.OutlineOpacitySlider = (System.Windows.Controls.Slider)target;
                     this.OutlineOpacitySlider.ValueChanged += new RoutedPropertyChangedEventHandler<double>(this.OutlineOpacitySlider_ValueChanged);
                     return;
 
-                case 0x1d:
+                case 29:
                     this.OutlineOpacityTextBlock = (System.Windows.Controls.TextBlock)target;
                     return;
 
@@ -726,46 +726,46 @@ namespace BGM
                     this.OutlineSizeSlider.ValueChanged += new RoutedPropertyChangedEventHandler<double>(this.OutlineSizeSlider_ValueChanged);
                     return;
 
-                case 0x1f:
+                case 31:
                     this.OutlineSizeTextBlock = (System.Windows.Controls.TextBlock)target;
                     return;
 
-                case 0x20:
+                case 32:
                     this.TextExtentsStackPanel = (System.Windows.Controls.StackPanel)target;
                     return;
 
-                case 0x21:
+                case 33:
                     this.UseTextExtentsCheckBox = (System.Windows.Controls.CheckBox)target;
                     return;
 
-                case 0x22:
+                case 34:
                     this.ExtendSizeWidthTextBox = (System.Windows.Controls.TextBox)target;
                     this.ExtendSizeWidthTextBox.AddHandler(DataObject.PastingEvent, new DataObjectPastingEventHandler(this.NumberTextBox_Pasting));
                     this.ExtendSizeWidthTextBox.PreviewKeyDown += new KeyEventHandler(this.NumberTextBox_PreviewKeyDown);
                     this.ExtendSizeWidthTextBox.PreviewTextInput += new TextCompositionEventHandler(this.NumberTextBox_PreviewTextInput);
                     return;
 
-                case 0x23:
+                case 35:
                     this.ExtendSizeHeightTextBox = (System.Windows.Controls.TextBox)target;
                     this.ExtendSizeHeightTextBox.AddHandler(DataObject.PastingEvent, new DataObjectPastingEventHandler(this.NumberTextBox_Pasting));
                     this.ExtendSizeHeightTextBox.PreviewKeyDown += new KeyEventHandler(this.NumberTextBox_PreviewKeyDown);
                     this.ExtendSizeHeightTextBox.PreviewTextInput += new TextCompositionEventHandler(this.NumberTextBox_PreviewTextInput);
                     return;
 
-                case 0x24:
+                case 36:
                     this.WrapCheckBox = (System.Windows.Controls.CheckBox)target;
                     this.WrapCheckBox.Click += new RoutedEventHandler(this.WrapCheckBox_Click);
                     return;
 
-                case 0x25:
+                case 37:
                     this.ScrollModeCheckBox = (System.Windows.Controls.CheckBox)target;
                     return;
 
-                case 0x26:
+                case 38:
                     this.AlignTextBox = (System.Windows.Controls.TextBlock)target;
                     return;
 
-                case 0x27:
+                case 39:
                     this.AlignComboBox = (System.Windows.Controls.ComboBox)target;
                     return;
 
@@ -774,12 +774,12 @@ namespace BGM
                     this.ApplyButton.Click += new RoutedEventHandler(this.ApplyButton_Click);
                     return;
 
-                case 0x29:
+                case 41:
                     this.SaveButton = (System.Windows.Controls.Button)target;
                     this.SaveButton.Click += new RoutedEventHandler(this.SaveButton_Click);
                     return;
 
-                case 0x2a:
+                case 42:
                     this.CancelButton = (System.Windows.Controls.Button)target;
                     this.CancelButton.Click += new RoutedEventHandler(this.CancelButton_Click);
                     return;
